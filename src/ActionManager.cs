@@ -107,8 +107,8 @@ public class ActionManager
         {
             index = Random.Range(3, int.Parse(strs[2]));
         }
-        // Insert throws if index is past the list end, for example 9 when only 5 ids remain.
-        GameFacade.Instance.UseCardIndexList.Insert(index, strs[1]);
+        // An index past the list end puts the card at the end.
+        GameFacade.Instance.UseCardIndexList.Insert(System.Math.Min(index, GameFacade.Instance.UseCardIndexList.Count), strs[1]);
         GameFacade.Instance.UpdateStep();
     }
 
@@ -180,22 +180,22 @@ public class ActionManager
         switch (strs[1])
         {
             case "Value":
-                // SetSlider writes all four balances, so a single-balance Reset also sets the
-                // other three to 0.
+                // SetSlider writes all four balances; a single-balance Reset passes the other three
+                // as they are.
                 GameFacade.Instance.SetSlider(value, value, value, value);
 
                 break;
             case "People":
-                GameFacade.Instance.SetSlider(value, 0, 0, 0);
+                GameFacade.Instance.SetSlider(value, GameFacade.Instance.ProDic["army"], GameFacade.Instance.ProDic["polity"], GameFacade.Instance.ProDic["money"]);
                 break;
             case "Army":
-                GameFacade.Instance.SetSlider(0, value, 0, 0);
+                GameFacade.Instance.SetSlider(GameFacade.Instance.ProDic["people"], value, GameFacade.Instance.ProDic["polity"], GameFacade.Instance.ProDic["money"]);
                 break;
             case "Polity":
-                GameFacade.Instance.SetSlider(0, 0, value, 0);
+                GameFacade.Instance.SetSlider(GameFacade.Instance.ProDic["people"], GameFacade.Instance.ProDic["army"], value, GameFacade.Instance.ProDic["money"]);
                 break;
             case "Money":
-                GameFacade.Instance.SetSlider(0, 0, 0, value);
+                GameFacade.Instance.SetSlider(GameFacade.Instance.ProDic["people"], GameFacade.Instance.ProDic["army"], GameFacade.Instance.ProDic["polity"], value);
                 break;
             case "Feel":
                 // A value of 0 becomes 50, so Feel cannot be reset to zero this way.

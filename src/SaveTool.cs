@@ -45,7 +45,7 @@ class SaveTool : MonoBehaviour
         //不存在
         if (!debugInfo.Exists)
         {
-            StreamWriter sw = File.CreateText(debugInfo.FullName);
+            StreamWriter sw = debugInfo.CreateText();
             sw.WriteLine(str);
             sw.Close();
         }
