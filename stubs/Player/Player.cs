@@ -41,6 +41,11 @@ public static class Player
                     Input.PressKey(Enum.Parse<KeyCode>(args[1], true));
                     break;
                 case "drag":
+                    if (GameObject.Find("GameOver") != null)
+                    {
+                        Console.WriteLine("the popup covers the cards");
+                        break;
+                    }
                     if (dragged == null || !Engine.Active().Contains(dragged))
                     {
                         Transform cards = GameObject.Find("Cards").transform;
@@ -53,7 +58,7 @@ public static class Player
                 case "drop":
                     GameObject card = dragged;
                     dragged = null;
-                    card.GetComponent<IEndDragHandler>().OnEndDrag(new PointerEventData());
+                    card?.GetComponent<IEndDragHandler>().OnEndDrag(new PointerEventData());
                     break;
                 case "press":
                     pressed = Named(args[1], args.Length > 2 ? int.Parse(args[2]) : 1);

@@ -60,7 +60,7 @@ public static class Scenes
         {
             GameObject popup = Make(name, mission);
             popup.AddComponent<Image>();
-            ((RectTransform)popup.transform).rect = new Rect(0, 0, 900, 1200);
+            ((RectTransform)popup.transform).rect = new Rect { height = 1200 };
             Make("Items", popup.transform);
             MakeButton(name + "Button", name == "FeelPanel" ? "百官" : "称号", null, () => ui.ChangeUIActive(name));
         }

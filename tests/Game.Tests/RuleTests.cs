@@ -25,6 +25,18 @@ public class RuleTests : Harness
     }
 
     [Fact]
+    public void TheDataHoldsTheDealtCardsAndEveryEffectStandsOnACard()
+    {
+        JsonManager data = new JsonManager();
+        data.Init();
+        Assert.All(new[] { "g1", "g2", "g3", "g20" }, id => Assert.True(data.AllCardDic.ContainsKey(id)));
+        Assert.All(data.AllCardDic.Values, card => Assert.Same(data.RoleDic[card.Role.Name], card.Role));
+        IEnumerable<string> effects = data.AllCardDic.Values.SelectMany(card => (card.Pro_Approve + "#" + card.Pro_Oppose).Split('#')).Select(effect => effect.Split('_')[0]);
+        IEnumerable<string> methods = typeof(ActionManager).GetMethods().Where(m => m.DeclaringType == typeof(ActionManager)).Select(m => m.Name);
+        Assert.Equal(methods.OrderBy(m => m), effects.Distinct().OrderBy(e => e));
+    }
+
+    [Fact]
     public void ShuffleKeepsEveryId()
     {
         List<string> ids = Enumerable.Range(0, 40).Select(i => "c" + i).ToList();
