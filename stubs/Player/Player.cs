@@ -32,10 +32,10 @@ public static class Player
         float seconds = 3;
         Engine.Run(() =>
         {
-            switch (args[0])
+            switch (args.FirstOrDefault())
             {
                 case "click":
-                    Named(args[1], 1).GetComponent<Button>().onClick.Invoke();
+                    Engine.Active().First(go => go.name == args[1] && go.GetComponent<Button>() != null).GetComponent<Button>().onClick.Invoke();
                     break;
                 case "key":
                     Input.PressKey(Enum.Parse<KeyCode>(args[1], true));
@@ -52,7 +52,7 @@ public static class Player
                         dragged = cards.GetChild(cards.childCount - 1).gameObject;
                         dragged.GetComponent<IBeginDragHandler>().OnBeginDrag(new PointerEventData());
                     }
-                    Input.mousePosition = new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + float.Parse(args[1]), 0);
+                    Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2 + float.Parse(args[1]), 0);
                     dragged.GetComponent<IDragHandler>().OnDrag(new PointerEventData());
                     break;
                 case "drop":
