@@ -40,8 +40,8 @@ public class DragUI : Image,IDragHandler,IBeginDragHandler,IEndDragHandler
 			card.OnDefeated();
 		}else
         {
-			// Cards released inside the band return to the origin over 0.3 seconds.
-			transform.DOMove(Vector3.zero, 0.3f);//判定基准点开始移动
+			// Cards released inside the band return to the panel's centre over 0.3 seconds.
+			transform.DOLocalMove(Vector3.zero, 0.3f);//判定基准点开始移动
 		}
 	}
 	public void OnBeginDrag(PointerEventData eventData)

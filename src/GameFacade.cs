@@ -116,9 +116,7 @@ public class GameFacade : MonoBehaviour
     public void UpdateStep()
     {
         uiManager.UpdateSlider();
-        // Judge runs twice, so a balance at an extreme can spend a second life in one step. The
-        // second call's result is the one used.
-        Judge();
+        // Judge runs once a step, so a step spends at most one life, and an ending ends it once.
         if (Judge())
         {
             foreach (var un in NickDic)

@@ -42,6 +42,7 @@ class SaveTool : MonoBehaviour
     static void Debug(string str)
     {
         debugInfo = debugInfo == null ? SetDebugInfo() : debugInfo;
+        debugInfo.Refresh();
         //不存在
         if (!debugInfo.Exists)
         {
@@ -62,6 +63,7 @@ class SaveTool : MonoBehaviour
     public static SaveDate Load()
     {
         info = info == null ? SetFileInfo() : info;
+        info.Refresh();
         if (info.Exists)
         {
 

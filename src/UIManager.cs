@@ -352,8 +352,9 @@ public class UIManager : MonoBehaviour
         // Panels are matched by their GameObject name, so the caller must pass exactly that name.
         if (uiName == feelPanel.name)
         {
-            // Slides by the panel's own height from its current position, so a toggle started
-            // mid-tween offsets from an in-between spot.
+            // Slides by the panel's own height from its current position; a toggle while it still
+            // slides is ignored, so it only moves between its two places.
+            if (DOTween.IsTweening(feelPanel)) return;
             float posY = feelPanel.localPosition.y;
             if (feelPanel.gameObject.activeSelf)
             {
@@ -364,8 +365,10 @@ public class UIManager : MonoBehaviour
             }
             else
             {
+                // Shown at once, so the panel counts as open and is seen while it slides in.
+                feelPanel.gameObject.SetActive(true);
                 feelPanel.DOLocalMoveY(posY + feelPanel.GetComponent<RectTransform>().rect.height, 0.5f);
-                feelPanel.GetComponent<Image>().DOFade(1, 0.5f).onComplete = delegate { feelPanel.gameObject.SetActive(true); };
+                feelPanel.GetComponent<Image>().DOFade(1, 0.5f);
             }
             // Only one pop-up stays open; the other is closed through the same method, which also
             // plays the click sound again.
@@ -376,6 +379,8 @@ public class UIManager : MonoBehaviour
         }
         else if (uiName == nickPanel.name)
         {
+            // A toggle while the panel still slides is ignored.
+            if (DOTween.IsTweening(nickPanel)) return;
             float posY = nickPanel.localPosition.y;
             if (nickPanel.gameObject.activeSelf)
             {
@@ -384,8 +389,10 @@ public class UIManager : MonoBehaviour
             }
             else
             {
+                // Shown at once, so the panel counts as open and is seen while it slides in.
+                nickPanel.gameObject.SetActive(true);
                 nickPanel.DOLocalMoveY(posY + nickPanel.GetComponent<RectTransform>().rect.height, 0.5f);
-                nickPanel.GetComponent<Image>().DOFade(1, 0.5f).onComplete = delegate { nickPanel.gameObject.SetActive(true); };
+                nickPanel.GetComponent<Image>().DOFade(1, 0.5f);
             }
             if (feelPanel.gameObject.activeSelf)
             {

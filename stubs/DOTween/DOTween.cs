@@ -10,6 +10,7 @@ namespace DG.Tweening
     public class Tween
     {
         public Action onComplete;
+        internal object target;
         readonly Action<float> apply;
         readonly float duration;
         float elapsed;
@@ -48,6 +49,9 @@ namespace DG.Tweening
             };
         }
 
+        /// <summary>Whether a move of this transform is still running.</summary>
+        public static bool IsTweening(object target) { return tweens.Exists(tween => tween.target == target); }
+
         public static Tween To(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration)
         {
             Vector3 from = getter();
@@ -70,18 +74,13 @@ namespace DG.Tweening
     {
         public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.To(() => target.localPosition, v => target.localPosition = v, endValue, duration);
-        }
-
-        public static Tween DOMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return DOTween.To(() => target.position, v => target.position = v, endValue, duration);
+            return On(target, DOTween.To(() => target.localPosition, v => target.localPosition = v, endValue, duration));
         }
 
         public static Tween DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             Vector3 from = target.localPosition;
-            return DOTween.To(() => target.localPosition, v => target.localPosition = v, new Vector3(from.x, endValue, from.z), duration);
+            return On(target, DOTween.To(() => target.localPosition, v => target.localPosition = v, new Vector3(from.x, endValue, from.z), duration));
         }
 
         public static Tween DOFade(this Graphic target, float endValue, float duration)
@@ -93,6 +92,12 @@ namespace DG.Tweening
         public static Tween DOText(this Text target, string endValue, float duration, bool richTextEnabled = true)
         {
             return new Tween(duration, t => target.text = endValue.Substring(0, (int)(endValue.Length * t)));
+        }
+
+        static Tween On(object target, Tween tween)
+        {
+            tween.target = target;
+            return tween;
         }
     }
 }

@@ -41,6 +41,8 @@ public static class Scenes
         }
 
         Transform panel = Make("Panel", null).transform;
+        // As on a screen-space canvas, the panel's centre is the screen's centre.
+        panel.localPosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         Transform cards = Make("Cards", panel).transform;
         for (int i = 0; i < 3; i++)
         {

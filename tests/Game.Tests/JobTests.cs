@@ -142,6 +142,15 @@ public class JobTests : Harness
         Assert.Null(Shown("FeelPanel"));
         Player.Do("click NickPanelButton");
         Assert.Null(Shown("NickPanel"));
+
+        Transform feel = GameObject.Find("Mission").transform.Find("FeelPanel");
+        float closed = feel.localPosition.y;
+        Shown("FeelPanelButton").GetComponent<Button>().onClick.Invoke();
+        Player.Do("wait 0.2");
+        Assert.NotNull(Shown("FeelPanel"));
+        Shown("FeelPanelButton").GetComponent<Button>().onClick.Invoke();
+        Player.Do("wait 1");
+        Assert.Equal(closed + 1200, feel.localPosition.y);
     }
 
     [Fact]

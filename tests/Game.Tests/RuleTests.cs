@@ -154,6 +154,10 @@ public class RuleTests : Harness
         Assert.Equal(0, Game.ProDic["armyLife"]);
         Assert.Equal(1, Game.ProDic["time"]);
         Assert.Null(Shown("GameOver"));
+        Game.ProDic["people"] = 1;
+        Game.ProDic["polity"] = 1;
+        Play(Effect("Value_-1_0_-1_0_0"));
+        Assert.Equal(new[] { 8, 0, 0, 1 }, new[] { "people", "peopleLife", "polity", "polityLife" }.Select(k => Game.ProDic[k]));
     }
 
     [Fact]
