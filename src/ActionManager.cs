@@ -122,9 +122,9 @@ public class ActionManager
             if(card.Role.Name == Card.Role.Name)
             {
                 // The upper bound is read again on each pass, so it grows by one with every
-                // insert.
+                // insert. An index past the list end puts the card at the end.
                 int index = Random.Range(3, GameFacade.Instance.UseCardIndexList.Count);
-                GameFacade.Instance.UseCardIndexList.Insert(index, card.Id);
+                GameFacade.Instance.UseCardIndexList.Insert(System.Math.Min(index, GameFacade.Instance.UseCardIndexList.Count), card.Id);
             }
         }
         if (gameFacade.AllCardDic.ContainsKey("g20"))
@@ -133,8 +133,8 @@ public class ActionManager
         }
         else
         {
-            Debug.Log("没有该卡片：" + strs[1]);
-            SaveTool.SaveDebug("没有该卡片：" + strs[1]);
+            Debug.Log("没有该卡片：g20");
+            SaveTool.SaveDebug("没有该卡片：g20");
         }
     }
 

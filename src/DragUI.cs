@@ -47,9 +47,9 @@ public class DragUI : Image,IDragHandler,IBeginDragHandler,IEndDragHandler
 	public void OnBeginDrag(PointerEventData eventData)
     {
 		// The card snaps to the centre each time a drag begins, so thresholds are measured from
-		// there.
-		initPosition = Vector3.zero;//第一个拖拽事件开始时的鼠标位置
-		transform.localPosition = initPosition;//判定基准点
+		// there; the pointer's place then is the reference for the first drag event.
+		initPosition = new Vector3(Input.mousePosition.x - Screen.width/2, Input.mousePosition.y - Screen.height/2, 0);//第一个拖拽事件开始时的鼠标位置
+		transform.localPosition = Vector3.zero;//判定基准点
 
 		// The card is fetched once per drag from the sibling CardUI.
 		card = GetComponent<CardUI>().GetCard();

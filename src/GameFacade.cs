@@ -93,6 +93,12 @@ public class GameFacade : MonoBehaviour
             cardPanel.GetChild(cardPanel.childCount - 1).GetComponent<CardUI>().SetCard(AllCardDic["g1"]);
             cardPanel.GetChild(cardPanel.childCount - 2).GetComponent<CardUI>().SetCard(AllCardDic["g2"]);
             cardPanel.GetChild(cardPanel.childCount - 3).GetComponent<CardUI>().SetCard(AllCardDic["g3"]);
+            // The fixed cards lead the list too, so its front stays the top card.
+            foreach (string id in new string[] { "g3", "g2", "g1" })
+            {
+                UseCardIndexList.Remove(id);
+                UseCardIndexList.Insert(0, id);
+            }
         }
         else
         {

@@ -9,9 +9,9 @@ public class ListTool
         int randomIndex = 0;
         for (int i = 0; i < myList.Count; i++)
         {
-            // Each position swaps with any index in the whole list, including ones already
-            // visited.
-            randomIndex = Random.Range(0, myList.Count);
+            // Each position swaps with an index from itself to the end, so every order is as
+            // likely as any other.
+            randomIndex = Random.Range(i, myList.Count);
             if (randomIndex != i)
             {
                 T temp = myList[i];

@@ -13,10 +13,9 @@ public class StartScene : MonoBehaviour
         juanzhu.SetActive(false);
     }
     
-    private void FixedUpdate()
+    private void Update()
     {
-        // Key presses are polled in FixedUpdate, which may not run on every frame, so an Escape
-        // press can be missed.
+        // Key presses are polled in Update, which runs every frame, so no Escape press is missed.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             ExitGame();

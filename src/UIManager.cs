@@ -224,9 +224,8 @@ public class UIManager : MonoBehaviour
             }
             catch
             {
-                // Also throws IndexOutOfRange if the effect has fewer than three fields, because
-                // _[2] is read here.
-                SaveTool.SaveDebug("Exp:" + _[0] + ":" + _[1] + ":" + _[2]);
+                // Logs every field of the effect, however many it has.
+                SaveTool.SaveDebug("Exp:" + string.Join(":", _));
             }
         }
         hintGroup.GetChild(1).GetComponent<Text>().text = stringBuilder.ToString();

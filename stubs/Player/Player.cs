@@ -50,6 +50,7 @@ public static class Player
                     {
                         Transform cards = GameObject.Find("Cards").transform;
                         dragged = cards.GetChild(cards.childCount - 1).gameObject;
+                        Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
                         dragged.GetComponent<IBeginDragHandler>().OnBeginDrag(new PointerEventData());
                     }
                     Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2 + float.Parse(args[1]), 0);
