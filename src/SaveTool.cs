@@ -46,7 +46,7 @@ class SaveTool : MonoBehaviour
         //不存在
         if (!debugInfo.Exists)
         {
-            StreamWriter sw = debugInfo.CreateText();
+            StreamWriter sw = File.CreateText(debugInfo.FullName);
             sw.WriteLine(str);
             sw.Close();
         }
