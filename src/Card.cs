@@ -88,14 +88,14 @@ public class Card : IAction
 
         foreach (string pro in pros)
         {
-            string[] _ = pro.Split('_');
-            object[] objs = new object[] { _ };//方法参数
+            string[] strs = pro.Split('_');
+            object[] objs = new object[] { strs };//方法参数
             // The action manager is looked up by this card, and each effect name must match one of
             // its public methods taking a string array.
             Type type = GameFacade.Instance.GetActionManager(this).GetType();//获取类
             // An unknown method name gives a null from GetMethod and a NullReferenceException
             // here, stopping later effects.
-            type.GetMethod(_[0]).Invoke(GameFacade.Instance.GetActionManager(this), objs);//调用方法
+            type.GetMethod(strs[0]).Invoke(GameFacade.Instance.GetActionManager(this), objs);//调用方法
         }
     }
 }

@@ -125,9 +125,9 @@ public class GameFacade : MonoBehaviour
         // Judge runs once a step, so a step spends at most one life, and an ending ends it once.
         if (Judge())
         {
-            foreach (var un in NickDic)
+            foreach (var nickKv in NickDic)
             {
-                un.Value.OnJudge();
+                nickKv.Value.OnJudge();
             }
         }
         else
@@ -252,10 +252,10 @@ public class GameFacade : MonoBehaviour
         }
         uiManager.ShowHint(des, pro);
         string[] proItems = pro.Split('#');
-        foreach (string per in proItems)
+        foreach (string proItem in proItems)
         {
-            string[] pers = per.Split('_');
-            if (pers[0] == ActionType.Value.ToString())
+            string[] strs = proItem.Split('_');
+            if (strs[0] == ActionType.Value.ToString())
             {
                 uiManager.ShowHint(des, pro);
             }

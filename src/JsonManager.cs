@@ -25,11 +25,11 @@ public class JsonManager
     {
         //解析声音
         TextAsset musicTextAsset = Resources.Load<TextAsset>(dir_music);
-        JsonData musidData = JsonMapper.ToObject(musicTextAsset.ToString());
-        for (int i = 0; i < musidData.Count; i++)
+        JsonData musicData = JsonMapper.ToObject(musicTextAsset.ToString());
+        for (int i = 0; i < musicData.Count; i++)
         {
-            string name = (string)musidData[i]["Name"];
-            AudioClip audio = Resources.Load<AudioClip>((string)musidData[i]["Path"]);
+            string name = (string)musicData[i]["Name"];
+            AudioClip audio = Resources.Load<AudioClip>((string)musicData[i]["Path"]);
             // Add throws on a duplicate name, so every key in each JSON file must be unique.
             SoundDic.Add(name, audio);
         }

@@ -65,7 +65,7 @@ public class Nick : IJudge
         // Once earned, a title is never checked again.
         if (!IsFinish)
         {
-            int temp = 0;
+            int metCount = 0;
 
             // Each condition reads "Kind_key_value", e.g. "Maxby_money_80" is met when money is
             // above 80; all conditions must hold.
@@ -81,19 +81,19 @@ public class Nick : IJudge
                     switch ((NickJudgeCondition)Enum.Parse(typeof(NickJudgeCondition), strs2[0]))
                     {
                         case NickJudgeCondition.Maxby:
-                            if (GameFacade.Instance.ProDic[strs2[1]] > int.Parse(strs2[2])) { temp++; }
+                            if (GameFacade.Instance.ProDic[strs2[1]] > int.Parse(strs2[2])) { metCount++; }
                             break;
                         case NickJudgeCondition.Isby:
-                            if (GameFacade.Instance.ProDic[strs2[1]] == int.Parse(strs2[2])) { temp++; }
+                            if (GameFacade.Instance.ProDic[strs2[1]] == int.Parse(strs2[2])) { metCount++; }
                             break;
                         case NickJudgeCondition.Minby:
-                            if (GameFacade.Instance.ProDic[strs2[1]] < int.Parse(strs2[2])) { temp++; }
+                            if (GameFacade.Instance.ProDic[strs2[1]] < int.Parse(strs2[2])) { metCount++; }
                             break;
                         
                     }
                     // Tested only on the last condition, and only if its key exists; any unknown
-                    // key makes temp fall short, so the title is never earned.
-                    if (temp == strs.Length && i == strs.Length - 1)
+                    // key makes metCount fall short, so the title is never earned.
+                    if (metCount == strs.Length && i == strs.Length - 1)
                     {
                         UpdateNick();
                     }

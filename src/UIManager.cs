@@ -212,20 +212,20 @@ public class UIManager : MonoBehaviour
         // below, e.g. "Army_-6" calls Army and gives "军事↓↓ ".
         foreach (string str in pros.Split('#'))
         {
-            string[] _ = str.Split('_');
+            string[] strs = str.Split('_');
             BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;//通过标记符确定调用的目标方法（非公共&方法变量）
-            object[] objs = new object[] { _ };//方法参数
+            object[] objs = new object[] { strs };//方法参数
 
             try
             {
                 // A null return appends nothing, so effects with no hint text add nothing to the
                 // hint line.
-                stringBuilder.Append(GetType().GetMethod(_[0], flags).Invoke(this, objs));
+                stringBuilder.Append(GetType().GetMethod(strs[0], flags).Invoke(this, objs));
             }
             catch
             {
                 // Logs every field of the effect, however many it has.
-                SaveTool.SaveDebug("Exp:" + string.Join(":", _));
+                SaveTool.SaveDebug("Exp:" + string.Join(":", strs));
             }
         }
         hintGroup.GetChild(1).GetComponent<Text>().text = stringBuilder.ToString();
