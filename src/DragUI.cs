@@ -9,9 +9,8 @@ public class DragUI : Image,IDragHandler,IBeginDragHandler,IEndDragHandler
 	private Card card;
     public void OnDrag(PointerEventData eventData)
 	{
-		Vector3 vector3 = Input.mousePosition;
 		// Converts the mouse position to coordinates centred on the screen.
-		Vector3 pos = new Vector3(vector3.x - Screen.width/2, Input.mousePosition.y - Screen.height/2, 0);
+		Vector3 pos = new Vector3(Input.mousePosition.x - Screen.width/2, Input.mousePosition.y - Screen.height/2, 0);
 		// Moves by the change since the last event, so the card follows the pointer without
 		// jumping.
 		transform.localPosition += pos - initPosition;
@@ -31,8 +30,7 @@ public class DragUI : Image,IDragHandler,IBeginDragHandler,IEndDragHandler
 
 	public void OnEndDrag(PointerEventData eventData)
 	{
-		Vector3 vector3 = transform.localPosition;
-		if (vector3.y > 300)
+		if (transform.localPosition.y > 300)
         {
 			card.OnSucceed();
 		}else if (transform.localPosition.y < -300)

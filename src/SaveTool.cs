@@ -67,8 +67,7 @@ class SaveTool : MonoBehaviour
         if (info.Exists)
         {
 
-            SaveDate str = JsonMapper.ToObject<SaveDate>(File.ReadAllText(info.FullName));
-            return str;
+            return JsonMapper.ToObject<SaveDate>(File.ReadAllText(info.FullName));
         }
         return null;
     }
@@ -80,12 +79,10 @@ class SaveTool : MonoBehaviour
 
     static FileInfo SetFileInfo()
     {
-        FileInfo info = new FileInfo(Application.persistentDataPath + "/Save.json");
-        return info;
+        return new FileInfo(Application.persistentDataPath + "/Save.json");
     }
     static FileInfo SetDebugInfo()
     {
-        FileInfo info = new FileInfo(Application.persistentDataPath + "/Debug.json");
-        return info;
+        return new FileInfo(Application.persistentDataPath + "/Debug.json");
     }
 }
